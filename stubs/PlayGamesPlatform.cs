@@ -15,7 +15,11 @@ namespace GooglePlayGames
 		readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 
-		public static void Activate() => Social.Active = instance;
+		public static void Activate()
+		{
+			Social.Active = instance;
+			Console.WriteLine("Play Games: active");
+		}
 
 		public void Authenticate(Action<bool> callback)
 		{

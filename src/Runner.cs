@@ -179,6 +179,7 @@ public class Runner : MonoBehaviour {
 		distanceTraveled = 0;
 		// Each run starts with 3 boosts; the countdown shows 0 until then.
 		boosts = 3;
+		GameManager.SetBoosts(boosts);
 		gameStarted = false;
 		GameManager.SetDistance(distanceTraveled);
 		transform.localPosition = startPosition;

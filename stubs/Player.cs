@@ -96,13 +96,14 @@ namespace UnityEngine
 					}
 				}
 				touching.AddRange(Colliders().Where(c => c != own && c.isTrigger && c.Overlaps(own)));
-				foreach (Collider2D other in touching.Except(body.contacts))
-				{
-					Contact(own, other, other.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
-				}
+				// Contacts that ended are told before those that began.
 				foreach (Collider2D other in body.contacts.Except(touching).Where(c => !c.isTrigger))
 				{
 					Contact(own, other, "OnCollisionExit2D");
+				}
+				foreach (Collider2D other in touching.Except(body.contacts))
+				{
+					Contact(own, other, other.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
 				}
 				body.contacts = touching;
 			}

@@ -70,8 +70,8 @@ public class SkylineManager : MonoBehaviour
 	
 	public void PlayerHeight(float height)
 	{
-		// Only the change since the last call moves the skyline vertically; the first call
-		// compares against zero.
+		// Only the change since the last call moves the skyline vertically; the first call of each
+		// run compares against zero.
 		prevHeight = currentHeight;
 		currentHeight = height * verticalModifier;
 		heightDiff = currentHeight - prevHeight;
@@ -85,6 +85,7 @@ public class SkylineManager : MonoBehaviour
 	private void GameCountDown()
 	{
 		gameRunning = false;
+		currentHeight = 0;
 		
 		// Resets both quads 1.6 apart, the spacing the wrap distance in Update relies on.
 		paralax1.localPosition = new Vector3(0.3f, -0.4f, -1f);

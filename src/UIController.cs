@@ -120,7 +120,9 @@ public class UIController : MonoBehaviour
 			// again.
 			if (boostEnabled == false)
 			{
+				int count = boostCount;
 				SetBoostCount(0);
+				boostCount = count;
 			}
 			else SetBoostCount(boostCount);
 		}

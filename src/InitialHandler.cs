@@ -8,7 +8,7 @@ public class InitialHandler : MonoBehaviour
 {
 	public static int[] GetIndex(string initials)
 	{
-		int[] indecise = new int[3];
+		int[] indices = new int[3];
 		int temp;
 			
 		// Initials must have at least three ASCII characters, or indexing the byte array throws.
@@ -32,29 +32,29 @@ public class InitialHandler : MonoBehaviour
 				temp = characters[i] - 65;
 			}
 			
-			indecise[i] = temp;
+			indices[i] = temp;
 		}
 		
-		return indecise;
+		return indices;
 	}
 	
-	public static string GetString(int []indecise)
+	public static string GetString(int []indices)
 	{
 		string temp;
 		byte[] characters = new byte[3];
 			
-		//Convert indecise to characters
+		//Convert indices to characters
 		for (int i = 0; i < 3; ++i)
 		{
 			//Letter/character
-			if (indecise[i] < 26)
+			if (indices[i] < 26)
 			{
-				characters[i] = (byte)(indecise[i] + 65);
+				characters[i] = (byte)(indices[i] + 65);
 			}
 			//Number/space
-			else if (indecise[i] >= 30)
+			else if (indices[i] >= 30)
 			{
-				characters[i] = (byte)(indecise[i] + 18);
+				characters[i] = (byte)(indices[i] + 18);
 			}
 			else
 			{

@@ -72,7 +72,7 @@ public class Runner : MonoBehaviour {
 				GameEventManager.TriggerGameOver();
 			if (transform.position.y >= 100)
 			{
-				Social.ReportProgress("ACHIEVEMENT_100_METERS_ID", 100.0, delegate(bool succuss){});
+				Social.ReportProgress("ACHIEVEMENT_100_METERS_ID", 100.0, delegate(bool success){});
 			}
 		}
 		else

@@ -9,7 +9,6 @@ public class InitialHandler : MonoBehaviour
 	public static int[] GetIndex(string initials)
 	{
 		int[] indices = new int[3];
-		int temp;
 			
 		// Initials must have at least three ASCII characters, or indexing the byte array throws.
 		byte[] characters = Encoding.ASCII.GetBytes(initials);
@@ -20,19 +19,17 @@ public class InitialHandler : MonoBehaviour
 			if (characters[i] >= 48 && characters[i] < 58) //Number check
 			{
 				// Digits '0' to '9' become indices 30 to 39, and space becomes 27.
-				temp = characters[i] - 18;
+				indices[i] = characters[i] - 18;
 			}
 			else if (characters[i] == 32) //Space check
 			{
-				temp = 27;
+				indices[i] = 27;
 			}
 			else //Must be a letter
 			{
 				// Anything else is treated as an upper-case letter, so 'A' is 0 and 'Z' is 25.
-				temp = characters[i] - 65;
+				indices[i] = characters[i] - 65;
 			}
-			
-			indices[i] = temp;
 		}
 		
 		return indices;
@@ -40,7 +37,6 @@ public class InitialHandler : MonoBehaviour
 	
 	public static string GetString(int []indices)
 	{
-		string temp;
 		byte[] characters = new byte[3];
 			
 		//Convert indices to characters
@@ -62,9 +58,7 @@ public class InitialHandler : MonoBehaviour
 			}
 		}
 			
-		temp = Encoding.ASCII.GetString(characters);
-
-		return temp;
+		return Encoding.ASCII.GetString(characters);
 	}
 	
 	public static Vector2[] SetInitialTexture(int index)
